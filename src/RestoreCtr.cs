@@ -89,7 +89,7 @@ public class RestoreCtr : MonoBehaviour
         {
             NextQue();
         }
-        else
+        if (queIndex == 10)
         {
             finalPanel.SetActive(true);
         }
@@ -176,6 +176,10 @@ public class RestoreCtr : MonoBehaviour
                         queList[queIndex].SetActive(false);
                         queIndex++;
                         queList[queIndex].SetActive(true);
+                    }
+                    else
+                    {
+                        queIndex++;
                     }
                 }
 

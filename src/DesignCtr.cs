@@ -33,7 +33,7 @@ public class DesignCtr : MonoBehaviour
         designDic.Add(1, "B");
         designDic.Add(2, "A");
         designDic.Add(3, "A");
-        canvas = GameObject.Find("Canvas").transform.GetComponent<Canvas>();
+        canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
         InitQueImg();
     }
     private void Update()
@@ -51,8 +51,8 @@ public class DesignCtr : MonoBehaviour
     public void ClickSprite(Transform tran)
     {
         isPickItem = true;
-        itemUIPrefab.transform.GetComponent<Image>().sprite = tran.GetComponent<Image>().sprite;
-        itemUIPrefab.transform.gameObject.SetActive(true);
+        itemUIPrefab.GetComponent<Image>().sprite = tran.GetComponent<Image>().sprite;
+        itemUIPrefab.SetActive(true);
         // Only the current question's target image accepts the drop; InitQueImg turns the others
         // off.
         queImgList[queIndex].raycastTarget = true;
@@ -66,8 +66,8 @@ public class DesignCtr : MonoBehaviour
     }
     public void SetQueImg()
     {
-        queImgList[queIndex].sprite = itemUIPrefab.transform.GetComponent<Image>().sprite;
-        itemUIPrefab.gameObject.SetActive(false);
+        queImgList[queIndex].sprite = itemUIPrefab.GetComponent<Image>().sprite;
+        itemUIPrefab.SetActive(false);
         isPickItem = false;
         queImgList[queIndex].raycastTarget = false;
         subBtn.interactable = true;
@@ -106,12 +106,12 @@ public class DesignCtr : MonoBehaviour
             // to 0 and opens the design step below.
             if(count >= 5)
             {
-                queList[queIndex].gameObject.SetActive(false);
+                queList[queIndex].SetActive(false);
                 InitQueImg();
                 // Four questions, indices 0 to 3; the last one returns to scene 0.
                 if (queIndex < 3)
                 {
-                    queList[queIndex + 1].gameObject.SetActive(true);
+                    queList[queIndex + 1].SetActive(true);
                     queIndex++;
                     count = 0;
                     subBtn.gameObject.SetActive(false);
@@ -135,7 +135,7 @@ public class DesignCtr : MonoBehaviour
                 {
                     if (trans.GetComponent<Toggle>().isOn && temp.Contains(trans.name))
                     {
-                        trans.GetComponent<Toggle>().graphic.GetComponent<Image>().color = Color.red;
+                        trans.GetComponent<Toggle>().graphic.color = Color.red;
                     }
                 }
             }
@@ -146,7 +146,7 @@ public class DesignCtr : MonoBehaviour
                     if (designDic[queIndex].Contains(trans.name))
                     {
                         trans.GetComponent<Toggle>().isOn = true;
-                        trans.GetComponent<Toggle>().graphic.GetComponent<Image>().color = Color.green;
+                        trans.GetComponent<Toggle>().graphic.color = Color.green;
                     }
                     else
                     {
@@ -162,8 +162,8 @@ public class DesignCtr : MonoBehaviour
         {
             print(123);
             nextBtn.gameObject.SetActive(false);
-            tiList[queIndex].gameObject.SetActive(false);
-            desList[queIndex].gameObject.SetActive(true);
+            tiList[queIndex].SetActive(false);
+            desList[queIndex].SetActive(true);
             count = 5;
             subBtn.gameObject.SetActive(true);
             subBtn.interactable = false;

@@ -72,7 +72,7 @@ public class PretestCtr : MonoBehaviour
                 {
                     if (trans.GetComponent<Toggle>().isOn && temp.Contains(trans.name))
                     {
-                        trans.GetComponent<Toggle>().graphic.GetComponent<Image>().color = Color.red;
+                        trans.GetComponent<Toggle>().graphic.color = Color.red;
                     }
                 }
             }
@@ -83,7 +83,7 @@ public class PretestCtr : MonoBehaviour
                     if (queDic[queIndex].Contains(trans.name))
                     {
                         trans.GetComponent<Toggle>().isOn = true;
-                        trans.GetComponent<Toggle>().graphic.GetComponent<Image>().color = Color.green;
+                        trans.GetComponent<Toggle>().graphic.color = Color.green;
                     }
                     else
                     {

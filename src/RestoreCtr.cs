@@ -32,7 +32,7 @@ public class RestoreCtr : MonoBehaviour
     }
     void Start()
     {
-        canvas = GameObject.Find("Canvas").transform.GetComponent<Canvas>();
+        canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
         restoreDic.Add(0, "ABCDEF");
         restoreDic.Add(1, "B");
         restoreDic.Add(2, "C");
@@ -69,12 +69,12 @@ public class RestoreCtr : MonoBehaviour
         // Shows the placed piece only if no drag was in progress.
         restorePrefab[_index].SetActive(!isPickItem);
         isPickItem = false;
-        rs[restoreIndex].transform.GetComponent<Image>().raycastTarget = false;
+        rs[restoreIndex].GetComponent<Image>().raycastTarget = false;
         restoreIndex++;
         // Five pieces in total; only the next one is made clickable.
         if (restoreIndex < 5)
         {
-            rs[restoreIndex].transform.GetComponent<Image>().raycastTarget = true;
+            rs[restoreIndex].GetComponent<Image>().raycastTarget = true;
         }
     }
     public void ClickRestoreUI(int _index)
@@ -129,7 +129,7 @@ public class RestoreCtr : MonoBehaviour
                 {
                     if (trans.GetComponent<Toggle>().isOn && temp.Contains(trans.name))
                     {
-                        trans.GetComponent<Toggle>().graphic.GetComponent<Image>().color = Color.red;
+                        trans.GetComponent<Toggle>().graphic.color = Color.red;
                     }
                 }
             }
@@ -140,7 +140,7 @@ public class RestoreCtr : MonoBehaviour
                     if (restoreDic[queIndex].Contains(trans.name))
                     {
                         trans.GetComponent<Toggle>().isOn = true;
-                        trans.GetComponent<Toggle>().graphic.GetComponent<Image>().color = Color.green;
+                        trans.GetComponent<Toggle>().graphic.color = Color.green;
                     }
                     else
                     {
@@ -167,7 +167,7 @@ public class RestoreCtr : MonoBehaviour
                 if (!ys[queIndex/2].activeSelf)
                 {
                     rs[queIndex / 2].SetActive(true);
-                    tuList[queIndex / 2].transform.GetComponent<Image>().raycastTarget = true;
+                    tuList[queIndex / 2].GetComponent<Image>().raycastTarget = true;
                 }
                 else
                 {

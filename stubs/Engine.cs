@@ -23,7 +23,6 @@ namespace UnityEngine
             transform = AddComponent<RectTransform>();
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 

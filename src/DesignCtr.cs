@@ -90,17 +90,17 @@ public class DesignCtr : MonoBehaviour
         {
             return;
         }
-        string temp = "";
+        string answer = "";
         foreach(Transform trans in ansList[queIndex])
         {
             if (trans.GetComponent<Toggle>().isOn)
             {
                 // Names are joined in hierarchy order, so "AB" and "BA" differ; the key must
                 // follow child order.
-                temp += trans.name;
+                answer += trans.name;
             }
         }
-        if(temp == designDic[queIndex])
+        if(answer == designDic[queIndex])
         {
             // A correct answer advances only after the drop (count 5); otherwise it resets count
             // to 0 and opens the design step below.
@@ -133,7 +133,7 @@ public class DesignCtr : MonoBehaviour
             {
                 foreach (Transform trans in ansList[queIndex])
                 {
-                    if (trans.GetComponent<Toggle>().isOn && temp.Contains(trans.name))
+                    if (trans.GetComponent<Toggle>().isOn && answer.Contains(trans.name))
                     {
                         trans.GetComponent<Toggle>().graphic.color = Color.red;
                     }
@@ -158,7 +158,7 @@ public class DesignCtr : MonoBehaviour
         }
         // Reached only after a correct answer before the drop: hides the hint, shows the design,
         // and arms the drag targets.
-        if (count == 0 && temp != "")
+        if (count == 0 && answer != "")
         {
             print(123);
             nextBtn.gameObject.SetActive(false);

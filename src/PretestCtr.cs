@@ -48,15 +48,15 @@ public class PretestCtr : MonoBehaviour
         {
             return;
         }
-        string temp = "";
+        string answer = "";
         foreach (Transform trans in ansList[queIndex])
         {
             if (trans.GetComponent<Toggle>().isOn)
             {
-                temp += trans.name;
+                answer += trans.name;
             }
         }
-        if (temp == queDic[queIndex])
+        if (answer == queDic[queIndex])
         {
             // A correct answer resets the attempt counter, which also triggers advancing below.
             count = 0;
@@ -70,7 +70,7 @@ public class PretestCtr : MonoBehaviour
             {
                 foreach (Transform trans in ansList[queIndex])
                 {
-                    if (trans.GetComponent<Toggle>().isOn && temp.Contains(trans.name))
+                    if (trans.GetComponent<Toggle>().isOn && answer.Contains(trans.name))
                     {
                         trans.GetComponent<Toggle>().graphic.color = Color.red;
                     }

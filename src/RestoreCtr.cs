@@ -109,15 +109,15 @@ public class RestoreCtr : MonoBehaviour
         {
             return;
         }
-        string temp = "";
+        string answer = "";
         foreach (Transform trans in ansList[queIndex])
         {
             if (trans.GetComponent<Toggle>().isOn)
             {
-                temp += trans.name;
+                answer += trans.name;
             }
         }
-        if (temp == restoreDic[queIndex])
+        if (answer == restoreDic[queIndex])
         {
             count = 0;
         }
@@ -127,7 +127,7 @@ public class RestoreCtr : MonoBehaviour
             {
                 foreach (Transform trans in ansList[queIndex])
                 {
-                    if (trans.GetComponent<Toggle>().isOn && temp.Contains(trans.name))
+                    if (trans.GetComponent<Toggle>().isOn && answer.Contains(trans.name))
                     {
                         trans.GetComponent<Toggle>().graphic.color = Color.red;
                     }

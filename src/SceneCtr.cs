@@ -34,13 +34,13 @@ public class SceneCtr : MonoBehaviour
     /// </summary>
     IEnumerator Progress()
     {
-        float temp = 0;
-        while(temp < 1)
+        float progress = 0;
+        while(progress < 1)
         {
-            progressText.text = temp.ToString("0%");
+            progressText.text = progress.ToString("0%");
             yield return new WaitForSeconds(0.01f);
             // Adds frame time, not the 0.01 wait, so the pace follows frame rate.
-            temp += Time.deltaTime;
+            progress += Time.deltaTime;
         }
     }
     public void ClickMainBtn(int _index)
